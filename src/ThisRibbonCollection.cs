@@ -1,0 +1,6 @@
+namespace dalrato
+{
+    partial class ThisRibbonCollection
+    {
+    }
+}
