@@ -86,5 +86,6 @@ namespace dalrato
         #endregion
         internal Microsoft.Office.Tools.Ribbon.RibbonTab rxtabNewMail;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup rxgrpDalraTo;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton rxbtnFileLink;
     }
 }

@@ -202,8 +202,6 @@ namespace dalrato
 
                 if (String.IsNullOrEmpty(strFailureMessage))
                 {
-                    m_eLastSessionRenewal = SessionRenewalStatus.Done;
-
                     Globals.ThisAddIn.SessionID = sNewSessionID;
                     Globals.ThisAddIn.Server = server;
 
@@ -228,7 +226,10 @@ namespace dalrato
                     strSessionID = sNewSessionID;
 
                     // The retry runs with renewal disabled, so a call makes at most one re-login.
-                    return POSTWebCall(urlEndPoint, strFormData, false);
+                    bResult = POSTWebCall(urlEndPoint, strFormData, false);
+                    // Set after the retry, which resets it at its start like every POST.
+                    m_eLastSessionRenewal = SessionRenewalStatus.Done;
+                    return bResult;
                 }
                 else
                 {
@@ -362,9 +363,7 @@ namespace dalrato
                 return true;
             }
 
-            strResponse = "";
-            jsonResponse = null;
-
+            // The reply is kept, so that CallPutFile can read the server's "errmsg".
             return false;
         }
 
