@@ -54,12 +54,8 @@ namespace dalrato.Tests
             string strSessionBeforeOK = "";
             Action<Form, string> fnLogIn = (form, strPassword) =>
             {
-                ComboBox cboService = Find<ComboBox>(form, "cboService");
-                lstServices = cboService.Items.Cast<ServiceSubscription>().Select(s => s.Name).ToList();
-                Find<TextBox>(form, "txtUsername").Text = "alice";
-                Find<TextBox>(form, "txtPassword").Text = strPassword;
-                cboService.SelectedIndex = 1;
-                Click(form, "btnOK");
+                lstServices = Find<ComboBox>(form, "cboService").Items.Cast<ServiceSubscription>().Select(s => s.Name).ToList();
+                FillLogin(form, strPassword);
             };
 
             using (var dlg = new LoginDialog())

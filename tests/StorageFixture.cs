@@ -28,10 +28,14 @@ namespace dalrato.Tests
             // tests/bin/<Configuration>/net48/ -> stubs/StorageServer/bin/<Configuration>/net10.0/
             var bin = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'));
             string server = Path.Combine(bin.Parent.Parent.Parent.Parent.FullName, "stubs", "StorageServer", "bin", bin.Parent.Name, "net10.0", "StorageServer.dll");
+            string strFailure = null;
+            if (DalraToAPI.RetrieveSubscriptionServices(ref strFailure) != null)
+            {
+                throw new InvalidOperationException("A storage replacement runs already; stop it first.");
+            }
             m_server = Process.Start(new ProcessStartInfo("dotnet", String.Format("\"{0}\" --root \"{1}\"", server, Path.Combine(Root, "files"))) { UseShellExecute = false });
             for (int i = 0; i < 100; i++)
             {
-                string strFailure = null;
                 if (DalraToAPI.RetrieveSubscriptionServices(ref strFailure) != null)
                 {
                     return;
@@ -105,6 +109,17 @@ namespace dalrato.Tests
         protected static void Click(Form form, string strName)
         {
             Find<Button>(form, strName).PerformClick();
+        }
+
+        /// <summary>
+        /// Enters alice's login with that password in the login dialog and clicks OK.
+        /// </summary>
+        protected static void FillLogin(Form form, string strPassword)
+        {
+            Find<TextBox>(form, "txtUsername").Text = "alice";
+            Find<TextBox>(form, "txtPassword").Text = strPassword;
+            Find<ComboBox>(form, "cboService").SelectedIndex = 1;
+            Click(form, "btnOK");
         }
 
         /// <summary>

@@ -15,6 +15,7 @@ var sessions = new ConcurrentDictionary<string, string>();
 var shares = new ConcurrentDictionary<string, Share>();
 
 var builder = WebApplication.CreateSlimBuilder(args);
+builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
 builder.WebHost.ConfigureKestrel(k => k.Listen(IPAddress.Loopback, 443, l => l.UseHttps(X509Certificate2.CreateFromPemFile(
     "/usr/local/share/ca-certificates/dalrato-stub.crt", "/etc/ssl/private/dalrato-stub.key"))));
 var app = builder.Build();
