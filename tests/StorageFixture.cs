@@ -49,6 +49,7 @@ namespace dalrato.Tests
         {
             m_server.Kill();
             m_server.WaitForExit();
+            Directory.Delete(Root, true);
         }
     }
 
