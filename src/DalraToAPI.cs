@@ -147,15 +147,30 @@ namespace dalrato
                     {
                         rdrHttpResponse = new StreamReader(httpResponse.GetResponseStream());
 
-                        jsonResponse = JObject.Parse(rdrHttpResponse.ReadToEnd());
+                        // A body that is not a JSON object, e.g. a proxy's HTML page, leaves
+                        // jsonResponse null.
+                        try
+                        {
+                            jsonResponse = JObject.Parse(rdrHttpResponse.ReadToEnd());
+                        }
+                        catch (Newtonsoft.Json.JsonReaderException)
+                        {
+                            jsonResponse = null;
+                        }
                         if (jsonResponse != null)
                         {
                             // Both fields must match, ignoring case, for the 401 to count as an
-                            // expired session. Any other 401 stays an error.
-                            bSessionExpired = jsonResponse.Value<string>("http_status").Equals("401 Invalid user profile", StringComparison.InvariantCultureIgnoreCase)
-                                && jsonResponse.Value<string>("errmsg").Equals("Invalid user profile.", StringComparison.InvariantCultureIgnoreCase);
+                            // expired session. Any other 401, or one lacking either field, stays an
+                            // error.
+                            bSessionExpired = String.Equals(jsonResponse.Value<string>("http_status"), "401 Invalid user profile", StringComparison.InvariantCultureIgnoreCase)
+                                && String.Equals(jsonResponse.Value<string>("errmsg"), "Invalid user profile.", StringComparison.InvariantCultureIgnoreCase);
                         }
                     }
+                }
+                // The error reply holds the connection until it is closed.
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
                 }
                 if (bSessionExpired)
                 {
@@ -257,6 +272,7 @@ namespace dalrato
         public bool POSTFileUpload(Uri urlEndPoint, Dictionary<string, string> dctValues, Dictionary<string, string> dctFiles)
         {
             StreamReader rdrHttpResponse = null;
+            Stream requestStream = null;
             bool bResult = false;
 
             m_strLastError = "";
@@ -280,7 +296,7 @@ namespace dalrato
 
                 httpRequest.ContentType = "multipart/form-data; boundary=" + boundaryStr;
 
-                Stream requestStream = httpRequest.GetRequestStream();
+                requestStream = httpRequest.GetRequestStream();
 
                 foreach (string key in dctValues.Keys)
                 {
@@ -320,6 +336,7 @@ namespace dalrato
                 // or the server receives a truncated body.
                 requestStream.Write(endBoundaryBytes, 0, endBoundaryBytes.Length);
                 requestStream.Close();
+                requestStream = null;
 
                 httpResponse = (HttpWebResponse)httpRequest.GetResponse();
                 if (httpResponse.StatusCode == HttpStatusCode.OK)
@@ -338,6 +355,10 @@ namespace dalrato
             catch (WebException ex)
             {
                 m_strLastError = "Error uploading file using multipart/form-data: " + urlEndPoint.AbsoluteUri + "\n" + ex.Status.ToString() + ":\t" + ex.Message;
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
+                }
             }
             catch (IOException ex)
             {
@@ -349,6 +370,12 @@ namespace dalrato
             }
             finally
             {
+                // A body left unfinished, e.g. by a file that fails to open or read part way, still
+                // holds the connection, so the request is aborted.
+                if (requestStream != null)
+                {
+                    httpRequest.Abort();
+                }
                 if (rdrHttpResponse != null)
                 {
                     rdrHttpResponse.Close();
@@ -559,6 +586,10 @@ namespace dalrato
             catch (WebException ex)
             {
                 sRet_FailureMessage = "Error calling ZendaZo Storage API: " + urlEndPoint.AbsoluteUri + "\n" + ex.Status.ToString() + ":\t" + ex.Message;
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
+                }
             }
             catch (IOException ex)
             {
@@ -624,6 +655,10 @@ namespace dalrato
             catch (WebException ex)
             {
                 sRet_FailureMessage = "Error calling ZendaZo Storage API: " + urlEndPoint.AbsoluteUri + "\n" + ex.Status.ToString() + ":\t" + ex.Message;
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
+                }
             }
             catch (IOException ex)
             {

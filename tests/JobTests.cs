@@ -172,6 +172,25 @@ namespace dalrato.Tests
             Assert.False(api.CallGetDir("/", out colListing));
             Assert.Equal(DalraToAPI.SessionRenewalStatus.Failed, api.LastSessionRenewal);
             Assert.StartsWith("Authentication Failed", api.LastNetError);
+
+            // A 401 from a proxy, with an HTML body or with JSON that lacks the two fields, is an
+            // error and not an expired session.
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:8401/");
+            listener.Start();
+            foreach (string strBody in new[] { "<html>Unauthorized</html>", "{\"status\":false}" })
+            {
+                listener.BeginGetContext(ar =>
+                {
+                    HttpListenerResponse response = listener.EndGetContext(ar).Response;
+                    response.StatusCode = 401;
+                    response.Close(System.Text.Encoding.UTF8.GetBytes(strBody), false);
+                }, null);
+                Assert.False(api.POSTWebCall(new Uri("http://127.0.0.1:8401/storage/bin/api/get_dir.cgi"), "sid=0000stale"));
+                Assert.Equal(DalraToAPI.SessionRenewalStatus.NotRequired, api.LastSessionRenewal);
+                Assert.Contains("(401)", api.LastNetError);
+            }
+            listener.Stop();
         }
     }
 }
