@@ -537,14 +537,14 @@ namespace dalrato
                 {
                     rdrHttpResponse = new StreamReader(httpResponse.GetResponseStream());
 
-                    string[] arrCSV = rdrHttpResponse.ReadToEnd().Split(new Char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] arrLines = rdrHttpResponse.ReadToEnd().Split(new Char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
                     
                     int iCurrentField;
                     String strKey, strValue;
                     String strStatus = null;
                     String strDescription = null;
 
-                    foreach (String field in arrCSV)
+                    foreach (String field in arrLines)
                     {
                         // Splits at the first colon only, so a value may itself contain colons.
                         iCurrentField = field.IndexOf(":");
