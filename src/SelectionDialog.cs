@@ -102,10 +102,8 @@ namespace dalrato
 
             List<string> colItemPaths = (from ListViewItem lvi in lvwItems.SelectedItems
                                          select m_strFolder + lvi.Text).ToList();
-            List<DroppedItem> colDroppedItems;
-            if (m_api.CallDropTo(colItemPaths, (int)nudDays.Value, txtPassPhrase.Text, out colDroppedItems))
+            if (m_api.CallDropTo(colItemPaths, (int)nudDays.Value, txtPassPhrase.Text, out m_colDroppedItems))
             {
-                m_colDroppedItems = colDroppedItems;
                 // Closes the modal dialog, because btnOK has no DialogResult of its own.
                 DialogResult = DialogResult.OK;
             }
