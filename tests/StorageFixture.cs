@@ -59,7 +59,8 @@ namespace dalrato.Tests
     }
 
     /// <summary>
-    /// What the tests share: the host's part, and answering modal dialogs from a WinForms timer.
+    /// What the tests share: loading the add-in as Outlook does, and answering modal dialogs from a
+    /// WinForms timer.
     /// </summary>
     public abstract class AddInTest
     {

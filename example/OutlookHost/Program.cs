@@ -1,5 +1,5 @@
-// The host's part, as Outlook does it: loads the add-in, opens a compose window, clicks "Send File
-// Link", then prints the mail body, one paragraph a line, and its hyperlinks.
+// Stands in for Outlook: loads the add-in, opens a compose window, clicks "Send File Link", then
+// prints the mail body, one paragraph a line, and its hyperlinks.
 // Options: --plain (a plain-text mail), --no-solution-storage (a store without solution storage).
 using System;
 using System.Linq;
